@@ -1,0 +1,27 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MovePath 
+{
+	public int moveType;
+	public float moveDirX;
+	public float moveDirY;
+    public float moveSpeed = 0.04f;
+    public float moveTime = 1.0f;
+	private Vector3 _moveDir = new Vector3(); // 方向
+	public int bullet;
+    /// <summary>
+    /// Reads one path step from XML; a missing or malformed attribute throws here.
+    /// </summary>
+    public void Init(XMLNode child)
+    {
+        moveType = System.Convert.ToInt32(child.GetValue("@movetype"));
+        moveSpeed = float.Parse(child.GetValue("@movespeed"));
+        moveDirX = float.Parse(child.GetValue("@movedirx"));
+        moveDirY = float.Parse(child.GetValue("@movediry"));
+        moveTime = float.Parse(child.GetValue("@movetime"));
+        bullet = System.Convert.ToInt32(child.GetValue("@bullet"));
+        _moveDir = new Vector3(moveDirX, moveDirY);
+    }
+	public Vector3 moveDir { get{return _moveDir;} }
+}

@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+
+public class MovePathsData{
+    public MovePathsData()
+    {
+    }
+    private static Dictionary<int, MovePathData> _datas = new Dictionary<int, MovePathData>();
+    private static bool bInited = false;
+
+    public static void Init(XMLNode node)
+    {
+        if (bInited)
+        {
+            return;
+        }
+
+        if (node == null)
+        {
+            return;
+        }
+
+        XMLNodeList childList = node.GetNodeList("roots>0>child");
+        MovePath mp;
+        foreach (XMLNode child in childList)
+        {
+            MovePathData movePDat = new MovePathData();
+            // Duplicate pathid throws on Add below.
+            int pathId = System.Convert.ToInt32(child.GetValue("@pathid"));
+            // Stored as read; its meaning is left to MovePathData's users.
+            movePDat.bloopindex = System.Convert.ToInt32(child.GetValue("@bloop"));
+
+            XMLNodeList pathList = child.GetNodeList("path");
+            foreach (XMLNode pathnode in pathList)
+            {
+                mp = new MovePath();
+                mp.Init(pathnode);
+                movePDat.movePaths.Add(mp);
+            }
+
+            _datas.Add(pathId, movePDat);
+        }
+
+        
+        bInited = true;
+    }
+
+    /// <summary>
+    /// Throws KeyNotFoundException for an unknown pathId.
+    /// </summary>
+    public static MovePathData GetMovePath(int pathId)
+    {     
+        MovePathData md=_datas[pathId];
+        return md;
+    }
+}
