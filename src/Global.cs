@@ -191,6 +191,13 @@ public class Global
 		"icon_account_d","icon_account_c","icon_account_b","icon_account_a","icon_account_s"
 	};
 
+	//掉落道具类型 (droprules.xml 的 typeid)
+	public const int soul = 1;       //灵气
+	public const int powerUp = 2;    //子弹升级
+	public const int superHero = 3;  //直接暴走
+	public const int defAdd = 4;     //护盾
+	public const int hpAdd = 5;      //回血
+
 }
 
 /// <summary>

@@ -24,4 +24,13 @@ public class MovePath
         _moveDir = new Vector3(moveDirX, moveDirY);
     }
 	public Vector3 moveDir { get{return _moveDir;} }
+	/// <summary>
+	/// 移动类型 (movepaths.xml 的 movetype)
+	/// </summary>
+	public class MoveType
+	{
+		public const int line = 0;      //直线
+		public const int Bloop = 1;     //绕圈
+		public const int position = 2;  //移动到指定点
+	}
 }
