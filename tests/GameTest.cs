@@ -25,6 +25,38 @@ public abstract class GameTest
 
 	protected static SaveData Save { get { return GameDataManager.getSaveData(); } }
 
+	protected static string Today { get { return DateTime.Now.Date.ToString("d"); } }
+
+	/// <summary>A player past the first-play guidance who took today's reward, with this much gold and money.</summary>
+	protected static void Player(int gold, int money)
+	{
+		Save.firstone = true;
+		Save.getDayTimeMark = Today;
+		Save.Gold = gold;
+		Save.Money = money;
+		GameDataManager.tishiyu = 0;
+		GameDataManager.firstgame = false;
+		GameDataManager.misgold = false;
+	}
+
+	/// <summary>Sets which heroes are owned, their levels and grades (comma lists, as the save holds them).</summary>
+	protected static void Heroes(string owned, string levels, string grades, int current = 0)
+	{
+		Save.FormatSaveData();
+		Save.roleStatesStr = owned;
+		Save.roleLevelsStr = levels;
+		Save.roleGradesStr = grades;
+		Save.FormatLoadData();
+		Save.SetCurHero(current);
+	}
+
+	/// <summary>The calls the game made on the Android activity stand-in, from now on.</summary>
+	protected static System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, object[]>> ActivityCalls()
+	{
+		AndroidJavaClass.Activity.Calls.Clear();
+		return AndroidJavaClass.Activity.Calls;
+	}
+
 	/// <summary>Loads a scene as the host does and runs its first frame.</summary>
 	protected static void Open(string scene)
 	{
