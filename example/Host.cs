@@ -84,7 +84,12 @@ public static class Host
 			if (Clickable(g)) clicks.Add(Disabled(g) ? g.name + "(off)" : g.name);
 		}
 		sb.AppendLine("clickable: " + string.Join(" ", clicks));
-		sb.Append("Hero: " + GameObject.FindGameObjectsWithTag("Hero").Length);
+		foreach (AudioSource audio in Active().SelectMany(g => g.GetComponents<AudioSource>()))
+			if (audio.isPlaying || audio.oneShots.Count > 0)
+				sb.AppendLine("  audio: " + (audio.isPlaying ? audio.clip.name : "-") + (audio.oneShots.Count > 0 ? ", last sound " + audio.oneShots.Last().name : ""));
+		GameObject[] heroes = GameObject.FindGameObjectsWithTag("Hero");
+		sb.Append("Hero: " + heroes.Length);
+		if (heroes.Length > 0) sb.Append(" at " + heroes[0].transform.position);
 		sb.Append("  Enemy: " + GameObject.FindGameObjectsWithTag("Enemy").Length);
 		sb.AppendLine("  EnemyBullet: " + GameObject.FindGameObjectsWithTag("EnemyBullet").Length);
 		return sb.ToString();
