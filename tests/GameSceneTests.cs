@@ -31,6 +31,7 @@ public class GameSceneTests : GameTest
 	{
 		Enemy e = Spawn(type >= 2000 ? "Boss1" : "EnemySmall", at).GetComponent<Enemy>();
 		e.InitAttrib(life, 100, type, drop);
+		e.InitFxs(Resources.Load("MonsterDeadFx"), Resources.Load("BossDeadFx"));
 		e.GetComponent<MoveBase>().InitMovePathById(path);
 		e.GetComponent<MoveBase>().Stop = still;
 		return e;
@@ -167,5 +168,325 @@ public class GameSceneTests : GameTest
 		Foe(HeroObject.transform.position, still: true);
 		PlayerLoop.Frames(2);
 		Assert.Equal(life - (int)(Info.maxlife * Global.s_triggerDamage), Info.life);
+	}
+
+	[Fact]
+	public void J28_BossEntersDiesChangesTheSceneAndStagesLoop()
+	{
+		Fight(waves: true);
+		Info.life = 1000000;
+		Assert.True(RunUntil(() => Count("BossLoginFx(Clone)") == 1, 3000));
+		Assert.Equal("boss_in", Music.clip.name);
+		Assert.True(RunUntil(() => Count("Boss1(Clone)") == 1, 200));
+		Assert.Equal("boss_fight", Music.clip.name);
+		Enemy boss = GameObject.Find("Boss1(Clone)").GetComponent<Enemy>();
+		Assert.True(RunUntil(() => Info.bosslife < 1, 400));
+		Assert.True(Find<UIProgressBar>("boss_bar").value < 1);
+		string background = PlayerLoop.SceneObjects.First(g => g.GetComponent<ScrollLayer>() != null).name;
+		boss.HitByHeroBullet(100000);
+		PlayerLoop.Frame();
+		Assert.Equal(1, Count("BossDeadFx(Clone)"));
+		Assert.True(RunUntil(() => boss == null, 30));
+		Assert.True(SceneManager.bChangeScene);
+		Assert.Equal(1f, Info.bosslife);
+		Assert.StartsWith("fight_", Music.clip.name);
+		Assert.True(RunUntil(() => !SceneManager.bChangeScene, 400));
+		Assert.NotEqual(background, PlayerLoop.SceneObjects.First(g => g.GetComponent<ScrollLayer>() != null).name);
+		Assert.True(RunUntil(() => Count("EnemyLarge(Clone)") == 1, 400));
+		Assert.True(RunUntil(() => Count("Boss2(Clone)") == 1, 3000));
+		Assert.Equal(2, Info.curWaveCount);
+		GameObject.Find("Boss2(Clone)").GetComponent<Enemy>().HitByHeroBullet(100000);
+		Assert.True(RunUntil(() => Count("EnemySmall(Clone)") > 0, 1000));
+		Enemy small = GameObject.Find("EnemySmall(Clone)").GetComponent<Enemy>();
+		Assert.True(RunUntil(() => small.CanHit(), 100));
+		small.HitByHeroBullet(20);
+		Assert.False(small.IsDead());
+	}
+
+	[Fact]
+	public void J29_KillsScoreAndDropByTheRules()
+	{
+		Fight();
+		Play();
+		Enemy e = Foe(new Vector3(0, 2, 0), life: 10, drop: 1);
+		PlayerLoop.Frames(2);
+		Assert.True(e.HitByHeroBullet(10));
+		PlayerLoop.Frame();
+		Assert.Equal(100, Info.score);
+		Assert.Equal(1, Count("DropSoul(Clone)"));
+		Assert.Equal(1, Count("MonsterDeadFx(Clone)"));
+	}
+
+	[Fact]
+	public void J29_PickUpsTakeEffect()
+	{
+		Fight();
+		Play();
+		Vector3 at = HeroObject.transform.position;
+		Spawn("DropSoul", at);
+		PlayerLoop.Frames(2);
+		Assert.Equal(1, Info.soul);
+		Assert.Equal(1, Info.xpValue);
+		Assert.Equal(Global.soulAddScore, Info.score);
+		Spawn("DropPowerUp", at);
+		PlayerLoop.Frames(2);
+		Assert.Equal(1, Info.bulletLevel);
+		Assert.Equal(1, Count("LevelUpFx(Clone)"));
+		Spawn("DropSuper", at);
+		PlayerLoop.Frames(2);
+		Assert.Equal(Info.bulletMaxLevel, Info.bulletLevel);
+		Assert.Equal(1, Count("CrazyFx(Clone)"));
+		Info.life = 10;
+		Spawn("DropHeal", at);
+		PlayerLoop.Frames(2);
+		Assert.Equal(10 + (int)(Info.maxlife * Global.itemAddLife), Info.life);
+		Spawn("DropShield", at);
+		PlayerLoop.Frames(2);
+		Assert.Equal(1, Count("RushFx(Clone)"));
+		Assert.False(Hero.Instance.HitByEnemyBullet(5));
+	}
+
+	[Fact]
+	public void J30_HitsCostLifeAndBulletLevelThenDeathRemovesTheHero()
+	{
+		Fight();
+		Play();
+		Info.changeBulletLev(2);
+		int life = Info.life;
+		Assert.True(Hero.Instance.HitByEnemyBullet(10));
+		Assert.Equal(life - 10, Info.life);
+		Assert.Equal(1, Info.bulletLevel);
+		Assert.Equal(88, HeroObject.GetComponent<Uni2DSprite>().VertexColor.g);
+		Assert.False(Hero.Instance.HitByEnemyBullet(10));
+		PlayerLoop.Frames(90);
+		Assert.True(Hero.Instance.HitByEnemyBullet(Info.life));
+		PlayerLoop.Frame();
+		Assert.Equal(1, Count("HeroDeadFx(Clone)"));
+		Assert.True(RunUntil(() => HeroObject == null, 30));
+		PlayerLoop.Frame();
+		Assert.True(Shown("rebornBtn"));
+	}
+
+	[Fact]
+	public void J30_DeadRushSavesOnce()
+	{
+		Fight();
+		Play();
+		Info.bDeadRush = true;
+		Assert.True(Hero.Instance.HitByEnemyBullet(Info.life));
+		Assert.True(Hero.Instance.IsRush);
+		Assert.False(Info.bDeadRush);
+		Info.addHeroLife();
+		PlayerLoop.Frames(300);
+		Assert.False(Hero.Instance.IsRush);
+		Assert.True(Hero.Instance.HitByEnemyBullet(Info.life));
+		Assert.True(RunUntil(() => HeroObject == null, 40));
+	}
+
+	[Fact]
+	public void J31_SkillSpendsAChargeClearsBulletsAndHitsEveryEnemy()
+	{
+		Fight();
+		Play();
+		Info.xpValue = 2 * Global.xpFullValue;
+		Enemy a = Foe(new Vector3(1, 2, 0), life: 5000, still: true), b = Foe(new Vector3(2, -2, 0), life: 5000, still: true);
+		Spawn("EnemyBullet", new Vector3(3, 1, 0));
+		PlayerLoop.Frame();
+		Click("xp_btn");
+		Assert.Equal(Global.xpFullValue, Info.xpValue);
+		Assert.Equal(0, GameObject.FindGameObjectsWithTag("EnemyBullet").Length);
+		Assert.True(RunUntil(() => a == null && b == null, 20));
+		Assert.Equal(200, Info.score);
+	}
+
+	[Fact]
+	public void J32_PauseByButtonOrEscapeContinueAndBack()
+	{
+		Fight();
+		Play();
+		Click("pause_btn");
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Shown("continueBtn"));
+		Vector3 bullet = GameObject.Find("HeroBullet1(Clone)").transform.position;
+		PlayerLoop.Frames(5);
+		Assert.Equal(bullet.x, GameObject.Find("HeroBullet1(Clone)").transform.position.x);
+		Click("continueBtn");
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Shown("continueBtn"));
+		Host.Key(KeyCode.Escape);
+		Assert.True(Shown("continueBtn"));
+		Save.Money = 4321;
+		Click("pauseBackBtn");
+		Assert.Equal(Global.game_start, PlayerLoop.SceneName);
+		Assert.Equal(1, Time.timeScale);
+		string file = System.IO.Path.Combine(Application.persistentDataPath, "lightHerosData.dat");
+		Assert.Contains("<Money>4321</Money>", System.IO.File.ReadAllText(file));
+	}
+
+	static void KillHero()
+	{
+		Assert.True(RunUntil(() => Hero.Instance.HitByEnemyBullet(Info.life), 100));
+		Assert.True(RunUntil(() => Shown("rebornBtn") || PlayerLoop.SceneName != Global.game_scene, 40));
+	}
+
+	[Fact]
+	public void J33_ReviveForTwentyFiftyHundredGoldThenTheResult()
+	{
+		Fight();
+		Play();
+		KillHero();
+		Click("rebornBtn");
+		Assert.Equal(GlobalString.misgoldlable, Text("promptText"));
+		Assert.True(Shown("rebornBtn"));
+		Click("promptCloseBtn");
+		Save.Gold = 170;
+		Click("rebornBtn");
+		Assert.Equal(150, Save.Gold);
+		Assert.True(HeroObject != null && !Shown("rebornBtn"));
+		Assert.Equal(1, Time.timeScale);
+		KillHero();
+		Assert.Equal("50", Text("rebornPrice"));
+		Click("rebornBtn");
+		Assert.Equal(100, Save.Gold);
+		KillHero();
+		Click("rebornBtn");
+		Assert.Equal(0, Save.Gold);
+		KillHero();
+		Assert.Equal(Global.game_result, PlayerLoop.SceneName);
+		Assert.Equal(0, GameDataManager.Rebornnum);
+	}
+
+	[Fact]
+	public void J33_BackFromReviveGoesToTheResult()
+	{
+		Fight();
+		Play();
+		KillHero();
+		Click("rebornBackBtn");
+		Assert.Equal(Global.game_result, PlayerLoop.SceneName);
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void J34_HudShowsLifeBossGaugeScoreAndHead()
+	{
+		Save.HighScore = 4567;
+		Fight();
+		Play();
+		Info.life = Info.maxlife / 2;
+		Info.xpValue = Global.xpFullValue * 3 / 2;
+		Info.score = 890;
+		Info.bosslife = 0.25f;
+		PlayerLoop.Frame();
+		Assert.Equal(0.5f, Find<UIProgressBar>("hp_bar").value, 2);
+		Assert.Equal(0.25f, Find<UIProgressBar>("boss_bar").value, 2);
+		Assert.Equal(1.5f, Find<UIProgressBar>("xp_bar").value, 2);
+		Assert.Equal("1", Text("xp_text"));
+		Assert.Equal("890", Text("score_text"));
+		Assert.Equal("4567", Text("hscore_text"));
+		Assert.Equal("head_hero1", Find<UISprite>("heroHead").spriteName);
+	}
+
+	[Fact]
+	public void J35_FightMusicAndSoundsById()
+	{
+		Fight();
+		Assert.StartsWith("fight_", Music.clip.name);
+		Assert.True(Music.isPlaying && Music.loop);
+		Play();
+		AudioSource sounds = GameObject.Find("SoundsManager").GetComponents<AudioSource>()[1];
+		Assert.Contains(sounds.oneShots, c => c.name == "bullet");
+		SoundsManager.Instance.PlaySound(Global.s_mdead);
+		Assert.Equal("monster_dead", sounds.oneShots.Last().name);
+	}
+
+	[Fact]
+	public void J36_BackgroundScrollsAndWrapsFasterInARush()
+	{
+		Fight();
+		Transform tile = PlayerLoop.SceneObjects.First(g => g.GetComponent<ScrollLayer>() != null).transform.GetChild(0);
+		Material sky = PlayerLoop.SceneObjects.First(g => g.GetComponent<ScrollTexture>() != null).GetComponent<Renderer>().material;
+		float x = tile.position.x;
+		PlayerLoop.Frames(10);
+		Assert.True(tile.position.x < x);
+		float slow = sky.GetTextureOffset("_MainTex").x;
+		Play();
+		Hero.Instance.StartRush();
+		float before = sky.GetTextureOffset("_MainTex").x;
+		PlayerLoop.Frames(10);
+		Assert.True(sky.GetTextureOffset("_MainTex").x - before > slow * 4);
+		Assert.True(RunUntil(() => tile.position.x > x, 4000));
+	}
+
+	[Fact]
+	public void J36_EffectsGoAndSpritesFlashBlinkAndPulse()
+	{
+		Fight();
+		Spawn("HitFx", new Vector3(0, 0, 0));
+		Spawn("HeroBullet2", new Vector3(20, 0, 0));
+		Uni2DSprite soul = Spawn("DropSoul", new Vector3(3, 2, 0)).GetComponent<Uni2DSprite>();
+		Enemy e = Foe(new Vector3(1, 1, 0), still: true);
+		PlayerLoop.Frames(3);
+		Assert.Equal(0, Count("HeroBullet2(Clone)"));
+		Assert.True(soul.VertexColor.g < 255);
+		e.ChangeColor();
+		Assert.Equal(88, e.GetComponent<Uni2DSprite>().VertexColor.g);
+		PlayerLoop.Frames(5);
+		Assert.Equal(255, e.GetComponent<Uni2DSprite>().VertexColor.g);
+		Assert.Equal(0, Count("HitFx(Clone)"));
+		Assert.True(RunUntil(() => HeroObject.GetComponent<Uni2DSprite>().VertexColor.g == 255, 20));
+		Assert.True(RunUntil(() => HeroObject.GetComponent<Uni2DSprite>().VertexColor.g == 88, 20));
+	}
+
+	[Fact]
+	public void J37_CrazyModeAtMaxLevelAndARushClearsTheScreen()
+	{
+		Fight();
+		Play();
+		Info.changeBulletLev(Info.bulletMaxLevel);
+		Assert.Equal(Global.heroCrazyTime, Info.crazyTime);
+		PlayerLoop.Frames(190);
+		Assert.Equal(Info.bulletMaxLevel, Info.bulletLevel);
+		PlayerLoop.Frames(20);
+		Assert.Equal(Info.bulletMaxLevel - 1, Info.bulletLevel);
+		Enemy a = Foe(new Vector3(1, 1, 0), still: true), b = Foe(new Vector3(2, -1, 0), still: true);
+		PlayerLoop.Frames(2);
+		Hero.Instance.StartRush();
+		PlayerLoop.Frames(2);
+		Assert.True(a == null && b == null);
+	}
+
+	[Fact]
+	public void J38_TasksCountWhatThePlayerDoes()
+	{
+		foreach (TaskInfo t in Save.getTasks().Values) { t.state = 0; t.count = 0; }
+		Player(100, 1000);
+		Save.BuyBuffer(BufferType.START_RUSH);
+		Fight();
+		Play();
+		Enemy small = Foe(new Vector3(1, 1, 0), still: true), boss = Foe(new Vector3(2, -1, 0), 2001, still: true);
+		PlayerLoop.Frames(2);
+		small.HitByHeroBullet(5000);
+		boss.HitByHeroBullet(5000);
+		Spawn("DropSuper", HeroObject.transform.position);
+		Info.xpValue = 2 * Global.xpFullValue;
+		PlayerLoop.Frames(40);
+		Click("xp_btn");
+		Assert.Equal(1, Save.getTasks()[TaskType.TKILL_MONSTER].count);
+		Assert.Equal(1, Save.getTasks()[TaskType.TKILL_BOSS].count);
+		Assert.Equal(1, Save.getTasks()[TaskType.SKILL_BOSS].count);
+		Assert.Equal(1, Save.getTasks()[TaskType.THERO_CRAZY].count);
+		Assert.Equal(1, Save.getTasks()[TaskType.USE_XP].count);
+		Assert.Equal(1, Save.getTasks()[TaskType.TBUY_BUFFER].count);
+		Save.Money = 1000;
+		Heroes("1,0,0,", "1,1,1,", "1,1,1,");
+		Assert.True(Save.AddHeroLevel(0));
+		Assert.Equal(1, Save.getTasks()[TaskType.TUPLEV_HERO].count);
+		Player(20, 0);
+		Open(Global.game_start);
+		Click("addxdl_btn");
+		PlayerLoop.Frame();
+		Click("buyXdlBtn");
+		Assert.Equal(1, Save.getTasks()[TaskType.TBUY_XDL].count);
 	}
 }
