@@ -48,6 +48,7 @@ public class BufferItem : MonoBehaviour
 			return;
 		}
 		GameDataManager.getSaveData().BuyBuffer((uint)bufferId);
+		GameDataManager.SaveData();
 			if (bufferId == 1 && (!GameDataManager.getSaveData().firstone))
 			{
 				PopWindowMgr.instance.ClosePopWnd();

@@ -107,6 +107,7 @@ public static class GameDataManager {
         Init();
         gameInfo = new GameInfo();
         gameInfo.StartNewGame();
+        nowreborngold = Global.reborn_gold;
     }
 
     public static void InitHero()
@@ -149,12 +150,9 @@ public static class GameDataManager {
             isHightScore = true;
         }
         saveData.Money += gameInfo.money;
-        // The save happens before the task update, so the match-count task is written only by the
-        // next save.
-        SaveData();
-
         // 任务-完成一局游戏
         saveData.UpdateTaskValue(TaskType.TFIGHT_TIME, 1);
+        SaveData();
 
         return isHightScore;
     }
@@ -208,6 +206,7 @@ public static class GameDataManager {
             {
                 saveData = savData;
                 saveData.FormatLoadData();
+                saveData.LastLoginMark = DateTime.Now.Date.ToString("d");
             }
 		}
 		else

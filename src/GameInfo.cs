@@ -208,8 +208,8 @@ public class GameInfo
     // 使用必杀技
     public bool useXp()
     {
-        // Strictly greater, so a gauge holding exactly one full charge cannot fire yet.
-        if (xpValue > Global.xpFullValue)
+        // 满一格即可释放
+        if (xpValue >= Global.xpFullValue)
         {
             xpValue -= Global.xpFullValue;
             return true;

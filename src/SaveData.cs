@@ -62,6 +62,7 @@ public class SaveData
 		roleGradesStr = string.Empty;
 		tasksStr = string.Empty ;
 		itemsStr = string.Empty;
+		buffersStr = string.Empty;
 		// Stamina starts full, so UpdateAddXdlTime stays idle until some is spent.
 		nActTime = Global.DefaultMaxXdl;
 		bUpdateActTime = true;
@@ -145,6 +146,11 @@ public class SaveData
 		{
 			tasksStr+=tki.FormatSaveData()+"-";
 		}
+
+		//祝福 "id,count-"
+		buffersStr = string.Empty;
+		foreach (BufferInfo b in buffers.Values)
+			buffersStr += b.id.ToString() + "," + b.count.ToString() + "-";
 	}
 
 
@@ -187,6 +193,18 @@ public class SaveData
 				items.Remove(ii.id);
 			//道具添加
 			items.Add(ii.id,ii);
+		}
+
+		//读取祝福
+		string[] bufferToken = (buffersStr ?? string.Empty).Split (new char[]{'-'});
+		buffers.Clear ();
+		for(int i=0;i<bufferToken.Length - 1;i++)
+		{
+			string[] words = bufferToken[i].Split(',');
+			BufferInfo b = new BufferInfo();
+			b.id = Convert.ToUInt32(words[0]);
+			b.count = Convert.ToInt32(words[1]);
+			buffers.Add(b.id, b);
 		}
 
 		// Tasks are daily: on a new day the saved task progress is dropped and the fresh zeroed
@@ -304,8 +322,8 @@ public class SaveData
 	/// <param name="dayIndex">Day index.</param>
 	public bool GetDayRewardState(int  dayIndex)
 	{
-		// Returns true for every day index up to the count of rewards already taken.
-		if (getDayIndex < dayIndex)
+		// Days below the count of rewards already taken are taken.
+		if (getDayIndex <= dayIndex)
 			return false;
 		return true;
 	}
@@ -320,8 +338,8 @@ public class SaveData
 	{
 		getDayIndex ++;
 		getDayTimeMark = DateTime.Now.Date.ToString("d");
-		// The counter wraps to 0 after six claims, so it runs 0 through 5.
-		if (getDayIndex >= 6)
+		// The counter wraps to 0 after the seventh claim, so it runs 0 through 6.
+		if (getDayIndex >= 7)
 			getDayIndex = 0;
 
 	}
@@ -367,10 +385,9 @@ public class SaveData
 		UInt32 curLevel = roleLevels[heroIndex];
 		HeroLevelData info = HeroLevelData.GetData (heroId, curLevel);
 
-		// The level cap is checked with heroGrade, the grade of the current hero, not of
-		// heroIndex. Money is spent before gold is checked, so a gold failure keeps the money
-		// deduction.
-		if (!HeroTypeData.IsMaxLevel ((UInt32)(heroIndex + 1), heroGrade, curLevel) && UseMoney(info.needMoney) && UseGold(info.needGold))
+		// The level cap is checked with the grade of heroIndex. Money is spent before gold is
+		// checked, so a gold failure keeps the money deduction.
+		if (!HeroTypeData.IsMaxLevel ((UInt32)(heroIndex + 1), roleGrades[heroIndex], curLevel) && UseMoney(info.needMoney) && UseGold(info.needGold))
 		{
 			curLevel ++;
 			roleLevels[heroIndex] = curLevel;

@@ -14,6 +14,9 @@ public class SoundsManager : MonoBehaviour
 	AudioSource audioMusic;
 	AudioSource audioSound;
 	public static SoundsManager Instance;
+	// 设置界面的音乐、音效开关
+	public static bool musicOn = true;
+	public static bool soundOn = true;
     // Use this for initialization
     void Awake()
     {
@@ -33,7 +36,7 @@ public class SoundsManager : MonoBehaviour
 	
 	public void PlayFightMusic()
 	{
-		if(fightMusics.Count == 0)
+		if(fightMusics.Count == 0 || !musicOn)
 		{
 			return;	
 		}
@@ -49,7 +52,7 @@ public class SoundsManager : MonoBehaviour
 
     public void PlayBossInMusic()
     {
-        if (bossInMusic != null)
+        if (bossInMusic != null && musicOn)
         {
             audioMusic.clip = bossInMusic;
             audioMusic.Play();
@@ -57,7 +60,7 @@ public class SoundsManager : MonoBehaviour
     }
     public void PlayBossMusic()
     {
-        if (bossMusics.Count == 0)
+        if (bossMusics.Count == 0 || !musicOn)
         {
             return;
         }
@@ -73,7 +76,7 @@ public class SoundsManager : MonoBehaviour
 	
 	public void PlaySound(int soundId)
 	{
-		if(gameSounds.Count <= soundId)
+		if(gameSounds.Count <= soundId || !soundOn)
 		{
 			return;	
 		}
