@@ -201,6 +201,7 @@ public class GameSceneTests : GameTest
 		Assert.True(RunUntil(() => small.CanHit(), 100));
 		small.HitByHeroBullet(20);
 		Assert.False(small.IsDead());
+		Assert.Empty(PlayerLoop.Errors);
 	}
 
 	[Fact]
@@ -354,6 +355,7 @@ public class GameSceneTests : GameTest
 		KillHero();
 		Assert.Equal(Global.game_result, PlayerLoop.SceneName);
 		Assert.Equal(0, GameDataManager.Rebornnum);
+		Assert.Empty(PlayerLoop.Errors);
 	}
 
 	[Fact]
