@@ -27,7 +27,6 @@ public class InvGameItem
 
 	public InvGameItem(int id, InvBaseItem bi) { mBaseItemID = id; mBaseItem = bi; }
 
-	public int baseItemID { get { return mBaseItemID; } }
 	public InvBaseItem baseItem { get { return mBaseItem; } }
 	public string name { get { return mBaseItem == null ? null : quality + " " + mBaseItem.name; } }
 }

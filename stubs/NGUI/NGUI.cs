@@ -30,10 +30,7 @@ public class UIProgressBar : UIWidget
 
 public class UISlider : UIProgressBar { }
 
-public class UIInput : MonoBehaviour
-{
-	public string value = "";
-}
+public class UIInput : MonoBehaviour { }
 
 public class UIButtonColor : MonoBehaviour
 {

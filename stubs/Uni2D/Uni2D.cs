@@ -20,7 +20,6 @@ public class Uni2DAnimationEvent
 public class Uni2DAnimationFrameEvent
 {
 	public int clipIndex;
-	public int frameIndex;
 }
 
 public class Uni2DSprite : MonoBehaviour
@@ -78,7 +77,7 @@ public class Uni2DSpriteAnimation
 		Uni2DAnimationClip c = sprite.clips[clip];
 		frame++;
 		if (Array.IndexOf(c.eventFrames, frame) >= 0 && onAnimationFrameEvent != null)
-			onAnimationFrameEvent(new Uni2DAnimationFrameEvent { clipIndex = clip, frameIndex = frame });
+			onAnimationFrameEvent(new Uni2DAnimationFrameEvent { clipIndex = clip });
 		if (frame < c.frameCount) return;
 		if (c.loop) { frame = 0; return; }
 		playing = false;

@@ -19,7 +19,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	public enum ScreenOrientation { Portrait, LandscapeLeft }
 
 	public static class Screen
 	{
@@ -28,7 +28,7 @@ namespace UnityEngine
 		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
 	}
 
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android }
+	public enum RuntimePlatform { IPhonePlayer, Android }
 
 	public static class Application
 	{
@@ -38,7 +38,6 @@ namespace UnityEngine
 		/// <summary>Where saves go; the host or a test sets it.</summary>
 		public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "game-data");
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/') + "/Data"; } }
-		public static string loadedLevelName { get { return PlayerLoop.SceneName; } }
 
 		/// <summary>Loads the scene at the end of this frame.</summary>
 		public static void LoadLevel(string name) { PlayerLoop.RequestLoad(name); }
@@ -80,7 +79,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { None, Escape }
 
 	public static class Input
 	{
@@ -89,9 +88,7 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object message) { Console.Error.WriteLine(message); }
 		public static void LogWarning(object message) { Console.Error.WriteLine("warning: " + message); }
-		public static void LogError(object message) { PlayerLoop.LogError(message + ""); }
 	}
 
 	public class SerializeField : Attribute { }
@@ -101,7 +98,6 @@ namespace UnityEngine
 	/// <summary>An orthographic camera: orthographicSize is half the visible height in world units.</summary>
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 2.4f;
 
 		public static Camera main
@@ -174,7 +170,6 @@ namespace UnityEngine
 		[NonSerialized] public List<AudioClip> oneShots = new List<AudioClip>();
 
 		public void Play() { isPlaying = clip != null; }
-		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip clip) { oneShots.Add(clip); }
 	}
 
