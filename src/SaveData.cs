@@ -196,7 +196,7 @@ public class SaveData
 		}
 
 		//读取祝福
-		string[] bufferToken = (buffersStr ?? string.Empty).Split (new char[]{'-'});
+		string[] bufferToken = buffersStr.Split (new char[]{'-'});
 		buffers.Clear ();
 		for(int i=0;i<bufferToken.Length - 1;i++)
 		{
