@@ -55,6 +55,7 @@ public class Enemy : ElementBase
 	public void InitAttrib(int tlife, int tscore, int tenemytype, int tdropid)
 	{
 		life = tlife;
+		enemyType = tenemytype;
         // Non-boss enemies gain life each wave after the first; bosses keep their configured life.
         if (GameDataManager.gameInfo.curWaveCount > 1 && !isBoss())
         {

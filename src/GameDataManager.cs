@@ -64,8 +64,6 @@ public static class GameDataManager {
     //重生
     public static bool Reborn()
     {
-        // The check uses nowreborngold, but the amount taken comes from the Global cost for the
-        // current revival count.
         if (saveData.Gold >= nowreborngold && Rebornnum < 3)
         {
             if (Rebornnum == 0)
@@ -108,6 +106,7 @@ public static class GameDataManager {
         gameInfo = new GameInfo();
         gameInfo.StartNewGame();
         nowreborngold = Global.reborn_gold;
+        Rebornnum = 0;
     }
 
     public static void InitHero()

@@ -71,16 +71,22 @@ public class SlipTests : GameTest
 	}
 
 	[Fact]
-	public void EachNewGameRevivesFirstForTwentyGold()
+	public void AGameLeftByThePauseBackRevivesFirstForTwentyGold()
 	{
-		Player(200, 0);
-		GameDataManager.Rebornnum = 0;
-		GameDataManager.StartGame();
-		Assert.True(GameDataManager.Reborn() && GameDataManager.Reborn());
-		GameDataManager.Rebornnum = 0;
-		GameDataManager.StartGame();
-		Save.Gold = Global.reborn_gold;
-		Assert.True(GameDataManager.Reborn());
-		Assert.Equal(0, Save.Gold);
+		Player(40, 0);
+		Heroes("1,0,0,", "1,1,1,", "1,1,1,");
+		for (int game = 0; game < 2; game++)
+		{
+			Open(Global.game_scene);
+			GameObject.Find("EnemyGenerator").SetActive(false);
+			PlayerLoop.Frames(130);
+			Assert.True(Hero.Instance.HitByEnemyBullet(GameDataManager.gameInfo.life));
+			PlayerLoop.Frames(40);
+			Assert.Equal("20", Text("rebornPrice"));
+			Click("rebornBtn");
+			Assert.Equal(20 - 20 * game, Save.Gold);
+			Click("pause_btn");
+			Click("pauseBackBtn");
+		}
 	}
 }
