@@ -14,7 +14,6 @@ public class GameSceneTests : GameTest
 		string owned = string.Join(",", Enumerable.Range(0, 3).Select(i => i == 0 || i == hero ? "1" : "0")) + ",";
 		Heroes(owned, "1,1,1,", "1,1,1,", hero);
 		for (uint id = 1; id <= 5; id++) while (Save.UseBuffer(id)) { }
-		GameDataManager.Rebornnum = 0;
 		Open(Global.game_scene);
 		if (!waves) GameObject.Find("EnemyGenerator").SetActive(false);
 	}
@@ -151,10 +150,13 @@ public class GameSceneTests : GameTest
 		PlayerLoop.Frames(20);
 		Assert.Equal(1, going.transform.position.x, 2);
 		Assert.Equal(0, going.transform.position.y, 2);
-		PlayerLoop.Frames(15 + 64);
-		Assert.Equal(0.25f, circling.transform.position.x, 1);
-		Assert.Equal(2.2f, circling.transform.position.y, 1);
-		PlayerLoop.Frames(63 + 150);
+		PlayerLoop.Frames(15 + 70);
+		Assert.Equal(0.25f, circling.transform.position.x, 0.05f);
+		Assert.Equal(2.2f, circling.transform.position.y, 0.05f);
+		PlayerLoop.Frames(70);
+		Assert.Equal(0.25f, circling.transform.position.x, 2);
+		Assert.Equal(1f, circling.transform.position.y, 2);
+		PlayerLoop.Frames(140 * 14);
 		Assert.True(circling != null && circling.transform.position.IsInScreen(new Vector2(0.01f, 0.01f)));
 		Assert.True(going == null);
 	}
@@ -197,11 +199,19 @@ public class GameSceneTests : GameTest
 		Assert.Equal(2, Info.curWaveCount);
 		GameObject.Find("Boss2(Clone)").GetComponent<Enemy>().HitByHeroBullet(100000);
 		Assert.True(RunUntil(() => Count("EnemySmall(Clone)") > 0, 1000));
-		Enemy small = GameObject.Find("EnemySmall(Clone)").GetComponent<Enemy>();
-		Assert.True(RunUntil(() => small.CanHit(), 100));
-		small.HitByHeroBullet(20);
-		Assert.False(small.IsDead());
 		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void J28_LaterWavesAddLifeToEnemiesButNotToBosses()
+	{
+		Fight();
+		Info.curWaveCount = 2;
+		Enemy boss = Foe(new Vector3(2, 2, 0), type: 2001, life: 120, still: true);
+		Enemy small = Foe(new Vector3(2, -2, 0), life: 30, still: true);
+		PlayerLoop.Frames(2);
+		Assert.True(boss.HitByHeroBullet(120) && boss.IsDead());
+		Assert.True(small.HitByHeroBullet(30) && !small.IsDead());
 	}
 
 	[Fact]
@@ -269,18 +279,17 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J30_DeadRushSavesOnce()
+	public void J30_DeadRushKillsEnemiesThenTheHeroDiesWhenItEnds()
 	{
 		Fight();
 		Play();
 		Info.bDeadRush = true;
+		Enemy e = Foe(new Vector3(2, 1, 0), life: 5000, still: true);
 		Assert.True(Hero.Instance.HitByEnemyBullet(Info.life));
 		Assert.True(Hero.Instance.IsRush);
 		Assert.False(Info.bDeadRush);
-		Info.addHeroLife();
-		PlayerLoop.Frames(300);
-		Assert.False(Hero.Instance.IsRush);
-		Assert.True(Hero.Instance.HitByEnemyBullet(Info.life));
+		Assert.True(RunUntil(() => e == null, 20));
+		Assert.True(RunUntil(() => !Hero.Instance.IsRush, 400));
 		Assert.True(RunUntil(() => HeroObject == null, 40));
 	}
 
@@ -382,7 +391,7 @@ public class GameSceneTests : GameTest
 		PlayerLoop.Frame();
 		Assert.Equal(0.5f, Find<UIProgressBar>("hp_bar").value, 2);
 		Assert.Equal(0.25f, Find<UIProgressBar>("boss_bar").value, 2);
-		Assert.Equal(1.5f, Find<UIProgressBar>("xp_bar").value, 2);
+		Assert.Equal(1f, Find<UIProgressBar>("xp_bar").value, 2);
 		Assert.Equal("1", Text("xp_text"));
 		Assert.Equal("890", Text("score_text"));
 		Assert.Equal("4567", Text("hscore_text"));
