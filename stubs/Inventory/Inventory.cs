@@ -22,10 +22,9 @@ public class InvGameItem
 
 	public Quality quality = Quality.Sturdy;
 	public int itemLevel = 1;
-	int mBaseItemID;
 	InvBaseItem mBaseItem;
 
-	public InvGameItem(int id, InvBaseItem bi) { mBaseItemID = id; mBaseItem = bi; }
+	public InvGameItem(int id, InvBaseItem bi) { mBaseItem = bi; }
 
 	public InvBaseItem baseItem { get { return mBaseItem; } }
 	public string name { get { return mBaseItem == null ? null : quality + " " + mBaseItem.name; } }
@@ -109,9 +108,6 @@ public abstract class UIItemSlot : MonoBehaviour
 
 	protected abstract InvGameItem observedItem { get; }
 	protected abstract InvGameItem Replace(InvGameItem item);
-
-	/// <summary>The item the pointer carries between clicks.</summary>
-	public static InvGameItem draggedItem { get { return mDraggedItem; } }
 
 	void OnClick()
 	{

@@ -25,7 +25,10 @@ public class UISprite : UIWidget
 
 public class UIProgressBar : UIWidget
 {
-	public float value;
+	float mValue;
+
+	/// <summary>Kept within 0..1, as NGUI keeps it.</summary>
+	public float value { get { return mValue; } set { mValue = value < 0 ? 0 : value > 1 ? 1 : value; } }
 }
 
 public class UISlider : UIProgressBar { }
@@ -34,12 +37,10 @@ public class UIInput : MonoBehaviour { }
 
 public class UIButtonColor : MonoBehaviour
 {
-	public enum State { Normal, Hover, Pressed, Disabled }
+	public enum State { Normal, Disabled }
 
-	State mState = State.Normal;
-	public State state { get { return mState; } }
-
-	public void SetState(State state, bool instant) { mState = state; }
+	/// <summary>NGUI tints the button for the state; the stand-in draws nothing.</summary>
+	public void SetState(State state, bool instant) { }
 }
 
 public class UIButton : UIButtonColor

@@ -79,7 +79,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	public static class Input
 	{
@@ -91,7 +91,6 @@ namespace UnityEngine
 		public static void LogWarning(object message) { Console.Error.WriteLine("warning: " + message); }
 	}
 
-	public class SerializeField : Attribute { }
 	public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 	public class ExecuteInEditMode : Attribute { }
 
@@ -153,7 +152,7 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		[NonSerialized] Material mat;
-		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+		public Material material { get { return mat ?? (mat = new Material()); } }
 	}
 
 	public class AudioClip : Object

@@ -12,7 +12,7 @@ namespace UnityEngine
 		[NonSerialized] internal bool pendingDestroy;
 		string objName = "";
 
-		public virtual string name { get { return objName; } set { objName = value; } }
+		public string name { get { return objName; } set { objName = value; } }
 
 		static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
 		public static implicit operator bool(Object o) { return !IsNull(o); }
@@ -40,14 +40,9 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public override string name { get { return go != null ? go.name : base.name; } set { if (go != null) go.name = value; } }
 		public Renderer renderer { get { return go.GetComponent<Renderer>(); } }
 
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
-		public T[] GetComponents<T>() where T : class { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : class { return go.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() where T : class { return go.GetComponentsInChildren<T>(); }
 		public T GetComponentInParent<T>() where T : class { return go.GetComponentInParent<T>(); }
 	}
 
@@ -79,8 +74,6 @@ namespace UnityEngine
 		internal object waitFor;
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public sealed class GameObject : Object
 	{
 		[NonSerialized] internal List<Component> components = new List<Component>();
@@ -89,7 +82,6 @@ namespace UnityEngine
 		bool active = true;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -171,7 +163,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the named method on every script of this object that has it.</summary>
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver)
+		public void SendMessage(string methodName, object value = null)
 		{
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour mb && !mb.destroyed) PlayerLoop.Invoke(mb, methodName, value);

@@ -326,14 +326,14 @@ namespace UnityEngine
 
 		static readonly Assembly stubs = typeof(PlayerLoop).Assembly;
 
-		/// <summary>Copies what Unity serializes: public and [SerializeField] fields, and the stand-ins' own state.</summary>
+		/// <summary>Copies what Unity serializes: public fields, and the stand-ins' own state.</summary>
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			for (Type t = from.GetType(); t != null && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-					if (!f.IsPublic && t.Assembly != stubs && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (!f.IsPublic && t.Assembly != stubs) continue;
 					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
 		}
