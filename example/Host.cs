@@ -45,8 +45,7 @@ public static class Host
 
 	static bool Clickable(GameObject g)
 	{
-		return g.GetComponent<UIButton>() != null || g.GetComponent<UIEventListener>() != null
-			|| g.GetComponent<EquipRandomItem>() != null || g.GetComponent<UIItemSlot>() != null;
+		return g.GetComponent<UIButton>() != null || g.GetComponent<UIEventListener>() != null;
 	}
 
 	static bool Disabled(GameObject g)
@@ -67,7 +66,9 @@ public static class Host
 		return result;
 	}
 
-	/// <summary>The screen as text: scene, labels, sprites, bars, clickable objects, tagged objects.</summary>
+	static int activityCallsShown;
+
+	/// <summary>The screen as text: scene, labels, sprites, bars, clickable objects, audio, the activity's new calls, tagged objects.</summary>
 	public static string Show()
 	{
 		StringBuilder sb = new StringBuilder();
@@ -87,6 +88,10 @@ public static class Host
 		foreach (AudioSource audio in Active().SelectMany(g => g.GetComponents<AudioSource>()))
 			if (audio.isPlaying || audio.oneShots.Count > 0)
 				sb.AppendLine("  audio: " + (audio.isPlaying ? audio.clip.name : "-") + (audio.oneShots.Count > 0 ? ", last sound " + audio.oneShots.Last().name : ""));
+		List<KeyValuePair<string, object[]>> calls = AndroidJavaClass.Activity.Calls;
+		for (int i = activityCallsShown; i < calls.Count; i++)
+			sb.AppendLine("  activity: " + calls[i].Key + "(" + string.Join(", ", calls[i].Value) + ")");
+		activityCallsShown = calls.Count;
 		GameObject[] heroes = GameObject.FindGameObjectsWithTag("Hero");
 		sb.Append("Hero: " + heroes.Length);
 		if (heroes.Length > 0) sb.Append(" at " + heroes[0].transform.position);
