@@ -145,6 +145,7 @@ public class GameSceneTests : GameTest
 	public void J27_PathsGoInCirclesAndToAPoint()
 	{
 		Fight();
+		Info.life = 1000000;
 		Enemy circling = Foe(new Vector3(2, 1, 0), path: 2);
 		Enemy going = Foe(new Vector3(2, 0, 0), path: 3);
 		PlayerLoop.Frames(20);
@@ -157,7 +158,8 @@ public class GameSceneTests : GameTest
 		Assert.Equal(0.25f, circling.transform.position.x, 2);
 		Assert.Equal(1f, circling.transform.position.y, 2);
 		PlayerLoop.Frames(140 * 14);
-		Assert.True(circling != null && circling.transform.position.IsInScreen(new Vector2(0.01f, 0.01f)));
+		Assert.Equal(0.25f, circling.transform.position.x, 2);
+		Assert.Equal(1f, circling.transform.position.y, 2);
 		Assert.True(going == null);
 	}
 
