@@ -306,7 +306,7 @@ public class GameSceneTests : GameTest
 		PlayerLoop.Frame();
 		Click("xp_btn");
 		Assert.Equal(Global.xpFullValue, Info.xpValue);
-		Assert.Equal(0, GameObject.FindGameObjectsWithTag("EnemyBullet").Length);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("EnemyBullet"));
 		Assert.True(RunUntil(() => a == null && b == null, 20));
 		Assert.Equal(200, Info.score);
 	}
