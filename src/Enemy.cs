@@ -101,10 +101,11 @@ public class Enemy : ElementBase
     {
         if (bInScene)
         {
-            // While the hero rushes, every on-screen enemy dies at once, including its score and
-            // drop.
-            if (Hero.Instance.IsRush)
+            // While the hero rushes, every on-screen enemy still alive dies once, including its
+            // score and drop.
+            if (Hero.Instance.IsRush && life > 0)
             {
+                life = 0;
                 Dead();
                 return;
             }

@@ -463,10 +463,14 @@ public class GameSceneTests : GameTest
 		PlayerLoop.Frames(20);
 		Assert.Equal(Info.bulletMaxLevel - 1, Info.bulletLevel);
 		Enemy a = Foe(new Vector3(1, 1, 0), still: true), b = Foe(new Vector3(2, -1, 0), still: true);
+		Enemy boss = Foe(new Vector3(2, 2, 0), type: 2001, still: true);
 		PlayerLoop.Frames(2);
 		Hero.Instance.StartRush();
 		PlayerLoop.Frames(2);
 		Assert.True(a == null && b == null);
+		Assert.Equal(1, Count("BossDeadFx(Clone)"));
+		Assert.True(RunUntil(() => boss == null, 60));
+		Assert.Equal(300, Info.score);
 	}
 
 	[Fact]
