@@ -289,10 +289,12 @@ public class SaveData
 		UInt32 heroId = (UInt32)(heroIndex + 1);
 		UInt32 curGrade = roleGrades[heroIndex];
 		HeroInfo info = HeroTypeData.GetHeroInfo(heroId,curGrade);
-		// All needed items are checked and spent one by one; if a later item is short, the earlier
-		// ones are already gone and the grade is not raised.
+		// All needed items are checked first, then spent one by one, so a short item spends none.
 		if (!HeroTypeData.IsMaxGrade (heroId, curGrade)) 
 		{
+            for (int i = 0; i < info.needItems.Length; i++)
+                if (GetItemCount(Convert.ToUInt32(info.needItems[i])) < Convert.ToInt32(info.needCounts[i]))
+                    return false;
             for (int i = 0; i < info.needItems.Length; i++)
             {
 				UInt32 useItem = Convert.ToUInt32(info.needItems[i]);

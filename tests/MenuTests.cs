@@ -368,6 +368,10 @@ public class MenuTests : GameTest
 		Click("upgradeBtn");
 		Assert.Equal(1u, Save.GetHeroGrade(0));
 		Save.AddItemCount(1, 1);
+		Save.UseItem(2, 3);
+		Click("upgradeBtn");
+		Assert.Equal(1, Save.GetItemCount(1));
+		Save.AddItemCount(1, 1);
 		Save.AddItemCount(2, 1);
 		Click("upgradeBtn");
 		Assert.Equal(2u, Save.GetHeroGrade(0));
