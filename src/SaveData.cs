@@ -360,8 +360,8 @@ public class SaveData
 	{
         UInt32 heroId= (UInt32)(heroIndex + 1);
         HeroTypeData GD = HeroTypeData.GetData(heroId);
-        // Money is deducted before gold is checked; if gold is short, the money is not refunded.
-        if (this.UseMoney(GD.needMoney)&&this.UseGold(GD.needGold))
+        // Money is taken only when the gold is there too; short gold fails in UseGold, which flags it.
+        if ((this.Gold < GD.needGold || this.UseMoney(GD.needMoney))&&this.UseGold(GD.needGold))
         {
             roleStates[heroIndex] = 1;
             return true;
@@ -387,9 +387,9 @@ public class SaveData
 		UInt32 curLevel = roleLevels[heroIndex];
 		HeroLevelData info = HeroLevelData.GetData (heroId, curLevel);
 
-		// The level cap is checked with the grade of heroIndex. Money is spent before gold is
-		// checked, so a gold failure keeps the money deduction.
-		if (!HeroTypeData.IsMaxLevel ((UInt32)(heroIndex + 1), roleGrades[heroIndex], curLevel) && UseMoney(info.needMoney) && UseGold(info.needGold))
+		// The level cap is checked with the grade of heroIndex. Money is taken only when the gold is
+		// there too; short gold fails in UseGold, which flags it.
+		if (!HeroTypeData.IsMaxLevel ((UInt32)(heroIndex + 1), roleGrades[heroIndex], curLevel) && (Gold < info.needGold || UseMoney(info.needMoney)) && UseGold(info.needGold))
 		{
 			curLevel ++;
 			roleLevels[heroIndex] = curLevel;
@@ -408,7 +408,7 @@ public class SaveData
 	public bool BuyBuffer(uint id)
 	{
 		BufferTypeData btd = BufferTypeData.GetData (id);
-		// On a gold failure below, the money already taken is not given back.
+		// On a gold failure below, the money already taken is given back.
 		if (!UseMoney (btd.money)) 
 		{
 			PopWindowMgr.instance.ShowPromptUI();
@@ -416,6 +416,7 @@ public class SaveData
 		}
 		if (!UseGold (btd.gold)) 
 		{
+			Money += btd.money;
 			PopWindowMgr.instance.ShowPromptUI();
 			return false;
 		}
