@@ -256,8 +256,8 @@ public class GeneratorInfo
     /// <param name="child"></param>
 	public void Init(XMLNode child)
 	{
-		this.genposX = float.Parse(child.GetValue("@genposx"));
-		this.genposY =float.Parse(child.GetValue("@genposy"));
+		this.genposX = float.Parse(child.GetValue("@genposx"), System.Globalization.CultureInfo.InvariantCulture);
+		this.genposY =float.Parse(child.GetValue("@genposy"), System.Globalization.CultureInfo.InvariantCulture);
 		this.movePathId = Convert.ToInt32(child.GetValue("@movepathid"));
 		this.enemytypeId = Convert.ToInt32(child.GetValue("@enemyid"));
 		this.dropId = Convert.ToInt32(child.GetValue("@dropid"));

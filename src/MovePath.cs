@@ -16,10 +16,10 @@ public class MovePath
     public void Init(XMLNode child)
     {
         moveType = System.Convert.ToInt32(child.GetValue("@movetype"));
-        moveSpeed = float.Parse(child.GetValue("@movespeed"));
-        moveDirX = float.Parse(child.GetValue("@movedirx"));
-        moveDirY = float.Parse(child.GetValue("@movediry"));
-        moveTime = float.Parse(child.GetValue("@movetime"));
+        moveSpeed = float.Parse(child.GetValue("@movespeed"), System.Globalization.CultureInfo.InvariantCulture);
+        moveDirX = float.Parse(child.GetValue("@movedirx"), System.Globalization.CultureInfo.InvariantCulture);
+        moveDirY = float.Parse(child.GetValue("@movediry"), System.Globalization.CultureInfo.InvariantCulture);
+        moveTime = float.Parse(child.GetValue("@movetime"), System.Globalization.CultureInfo.InvariantCulture);
         bullet = System.Convert.ToInt32(child.GetValue("@bullet"));
         _moveDir = new Vector3(moveDirX, moveDirY);
     }

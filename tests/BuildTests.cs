@@ -23,6 +23,27 @@ public class BuildTests : GameTest
 	}
 
 	[Fact]
+	public void TableDecimalsReadAlikeWhereTheLocaleWritesThemWithAComma()
+	{
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
+		{
+			XMLNode node = new XMLParser().Parse("<roots><path movetype=\"1\" movespeed=\"0.5\" movedirx=\"-1\" movediry=\"0.25\" movetime=\"2\" bullet=\"0\" genposx=\"1.5\" genposy=\"-0.5\" movepathid=\"1\" enemyid=\"1001\" dropid=\"0\"/></roots>").GetNodeList("roots>0>path")[0];
+			MovePath path = new MovePath();
+			path.Init(node);
+			GeneratorInfo spawn = new GeneratorInfo();
+			spawn.Init(node);
+			Assert.Equal(new[] { 0.5f, -1f, 0.25f, 2f }, new[] { path.moveSpeed, path.moveDirX, path.moveDirY, path.moveTime });
+			Assert.Equal(new Vector3(1.5f, -0.5f, -5), spawn.GetGenPos());
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+		}
+	}
+
+	[Fact]
 	public void SavedProgressReadsBackFromTheFile()
 	{
 		Save.Gold = 77;
