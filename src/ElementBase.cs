@@ -83,11 +83,12 @@ public class ElementBase : MonoBehaviour
         if (!bChangeColored)
             return;
 
-        // Restores white exactly on reaching zero; bChangeColored is never cleared, so later
-        // frames run it below zero harmlessly.
+        // Restores white on reaching zero and ends the flash, so the shared counter is left to
+        // the invincible blink.
         nChangeColorFrame--;
         if(nChangeColorFrame==0)
         {
+            bChangeColored = false;
             GetComponent<Uni2DSprite>().VertexColor = new Color32(255, 255, 255, 255);
         }
     }
