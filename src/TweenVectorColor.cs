@@ -35,7 +35,7 @@ public class TweenVectorColor : MonoBehaviour
 
         if (tweenUp)
         {
-            spriteColor.g += tweenSpeed;
+            spriteColor.g = (byte)System.Math.Min(255, spriteColor.g + tweenSpeed);
         }
         else
         {
