@@ -57,7 +57,7 @@ public class DropItemManager : MonoBehaviour
 		foreach(DropItemData dropItemData in dropRule.dropItems)
 		{
 			randValue = Random.Range(0, 10000);
-			if(randValue <= dropItemData.odds)
+			if(randValue < dropItemData.odds)
 			{
 				realDropList.Add(dropItemData);
 			}

@@ -22,8 +22,8 @@ public class ItemRuleData
     }
 
     /// <summary>
-    /// Rolls 0..9999 and picks the first index whose threshold is at least the roll, so thresholds
-    /// are cumulative ascending: "2000,5000" gives 20.01% index 0 and 30% index 1. Null when no
+    /// Rolls 0..9999 and picks the first index whose threshold is above the roll, so thresholds
+    /// are cumulative ascending: "2000,5000" gives 20% index 0 and 30% index 1. Null when no
     /// threshold reaches the roll.
     /// </summary>
     public ItemInfo GetItem()
@@ -34,7 +34,7 @@ public class ItemRuleData
         for (idx = 0; idx < len; idx++)
         {
             oddsIdx = Convert.ToInt32(odds[idx]);
-            if (rnd >= 0 && rnd <= oddsIdx)
+            if (rnd >= 0 && rnd < oddsIdx)
             {
                 ItemInfo info = new ItemInfo();
                 info.id = typeId;
