@@ -614,8 +614,8 @@ public class SaveData
 			else
 			{
 				ResetTimeMark();
-				// Seconds overdue divided by the loop length, truncated; a mark of -20 gives 0, so
-				// the timer resets but no stamina is added on that tick.
+				// ResetTimeMark has just set the mark to one full loop, so this adds one stamina for
+				// each loop that ends.
 				int nValue = Math.Abs(AddActTimeMark/Global.AddActTimeLoop);
 				ChangeActTime(nValue);
 			}
@@ -626,9 +626,8 @@ public class SaveData
 		string thetime = string.Empty;
 		int tmpMark = this.AddActTimeMark;
 
-		// Formats seconds left as minutes:seconds, e.g. 125 gives "02:05"; the leading "0" is
-		// always added, so 600 gives "010:00".
-		thetime="0"+(tmpMark/60).ToString();
+		// Formats seconds left as minutes:seconds, e.g. 125 gives "02:05" and 600 gives "10:00".
+		thetime=(tmpMark/60).ToString("00");
 		if((tmpMark%60)>=10)
 			thetime = thetime+ ":" + (tmpMark%60).ToString();
 		else
