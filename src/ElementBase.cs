@@ -135,7 +135,7 @@ public class ElementBase : MonoBehaviour
 
     public GameObject PlayFx(Object fxObj, bool bParent = true)
     {
-        Vector3 pos = gameObject.transform.position; ;
+        Vector3 pos = gameObject.transform.position;
         // Placed slightly nearer the camera so the effect draws over the element.
         pos.z -= 0.01f;
         GameObject go = (GameObject)GameObject.Instantiate(fxObj, pos, new Quaternion());

@@ -16,7 +16,7 @@ public class ElementContainer : MonoBehaviour
     {
         if (transform.childCount <= 0)
         {
-            UnityEngine.GameObject.Destroy(gameObject);
+            GameObject.Destroy(gameObject);
         }
     }
 }

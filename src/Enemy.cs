@@ -175,7 +175,7 @@ public class Enemy : ElementBase
         {
             // Feeds the boss health bar as a 0..1 ratio; it can go negative on the killing hit and
             // is set back to 1 in RealDead.
-            GameDataManager.gameInfo.bosslife = (float)(life) / (float)(maxlife);
+            GameDataManager.gameInfo.bosslife = (float)life / maxlife;
         }
         ChangeColor();
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Security.Cryptography;
 
 public class ItemInfo
 {
@@ -15,9 +14,7 @@ public class ItemInfo
     /// </summary>
     public string FormatSaveData()
     {
-        string saveStr = string.Empty;
-        saveStr = id.ToString()  + "," + count.ToString();
-        return saveStr;
+        return id.ToString()  + "," + count.ToString();
     }
 
     public void FormatLoadData(string saveStr)

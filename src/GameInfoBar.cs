@@ -47,10 +47,10 @@ public class GameInfoBar : MonoBehaviour
 	void Update () 
 	{
 		// A maxlife of 0 gives a float division result of Infinity or NaN, not an exception.
-		hp_bar.value = (float)GameDataManager.gameInfo.life / (float)GameDataManager.gameInfo.maxlife;
+		hp_bar.value = (float)GameDataManager.gameInfo.life / GameDataManager.gameInfo.maxlife;
 		// bosslife is passed straight through, so it must already be in the bar's 0 to 1 range.
 		boss_bar.value =  GameDataManager.gameInfo.bosslife;
-		xp_bar.value = (float)GameDataManager.gameInfo.xpValue / (float)Global.xpFullValue;
+		xp_bar.value = (float)GameDataManager.gameInfo.xpValue / Global.xpFullValue;
 		// Integer division: the number of full energy bars, e.g. 250 with a full value of 100
 		// shows 2.
 		xp_text.text = (GameDataManager.gameInfo.xpValue/Global.xpFullValue).ToString();

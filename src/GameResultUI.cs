@@ -323,8 +323,7 @@ public class GameResultUI : MonoBehaviour
 	void UpdateHeroView()
 	{
 		int curHero = GameDataManager.getSaveData().CurHero;
-		// Hero ids are CurHero plus one.
-		uint heroId = (uint)(curHero + 1);
+		uint heroId = GameDataManager.getSaveData().heroId;
 		uint grade = GameDataManager.getSaveData().GetHeroGrade(curHero);
 		
 		HeroInfo info = HeroTypeData.GetHeroInfo(heroId, grade);
@@ -346,7 +345,7 @@ public class GameResultUI : MonoBehaviour
 	void UpdateHeroInfo()
 	{
 		int curHero = GameDataManager.getSaveData().CurHero;
-		uint heroId = (uint)(curHero + 1);
+		uint heroId = GameDataManager.getSaveData().heroId;
 		
 		HeroTypeData data = HeroTypeData.GetData(heroId);
 		if (data == null) return;

@@ -253,17 +253,15 @@ public class Hero : ElementBase
 	{
 		GameDataManager.gameInfo.xpSkillState = true;
 	
-		int i = 0;
 		GameObject[] objectArray = GameObject.FindGameObjectsWithTag("EnemyBullet");
 		if(objectArray == null)
 		{
 			return;
 		}
 		
-		for (i = 0; i < objectArray.Length; i++)
+		for (int i = 0; i < objectArray.Length; i++)
 		{
-			GameObject gameObject1 = objectArray[i];
-			Destroy(gameObject1);
+			Destroy(objectArray[i]);
 		}			
 	}
 	

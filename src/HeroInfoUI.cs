@@ -81,7 +81,7 @@ public class HeroInfoUI : MonoBehaviour
 		HeroInfo info = HeroTypeData.GetHeroInfo(heroType, heroGrade);
 		if (!HeroTypeData.IsMaxGrade(heroType, heroGrade))
 		{
-			for(int i=0;i<(int)info.needItems.Length;i++)
+			for(int i=0;i<info.needItems.Length;i++)
 			{
 				MaterialBox mb = materials[i];
 				string tmpid = info.needItems[i];

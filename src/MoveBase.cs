@@ -1,18 +1,18 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class MoveBase : UnityEngine.MonoBehaviour {
+public class MoveBase : MonoBehaviour {
     private MovePath curMovePath;
     private int bloopindex;
     private int pathIndex;
     private float moveTimeMark;
-    private UnityEngine.Vector3 orPostion;
+    private Vector3 orPostion;
     private float orRadian;
-    private UnityEngine.Vector3 circlePos;
+    private Vector3 circlePos;
     private float radius;
     private float curMoveTime;
-    private UnityEngine.Vector3 translateDir;
-    private System.Collections.Generic.List<MovePath> movePaths = new System.Collections.Generic.List<MovePath>();
+    private Vector3 translateDir;
+    private List<MovePath> movePaths = new List<MovePath>();
 
     void Start() {
     }
@@ -79,8 +79,7 @@ public class MoveBase : UnityEngine.MonoBehaviour {
     }
 
     void UpdateCircleMove() {
-        Vector3 postion;
-        postion = new Vector3();
+        Vector3 postion = new Vector3();
         postion.x = Mathf.Cos(orRadian) * radius + circlePos.x;
         postion.y = Mathf.Sin(orRadian) * radius + circlePos.y;
         gameObject.transform.position = postion;

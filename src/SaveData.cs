@@ -389,7 +389,7 @@ public class SaveData
 
 		// The level cap is checked with the grade of heroIndex. Money is taken only when the gold is
 		// there too; short gold fails in UseGold, which flags it.
-		if (!HeroTypeData.IsMaxLevel ((UInt32)(heroIndex + 1), roleGrades[heroIndex], curLevel) && (Gold < info.needGold || UseMoney(info.needMoney)) && UseGold(info.needGold))
+		if (!HeroTypeData.IsMaxLevel (heroId, roleGrades[heroIndex], curLevel) && (Gold < info.needGold || UseMoney(info.needMoney)) && UseGold(info.needGold))
 		{
 			curLevel ++;
 			roleLevels[heroIndex] = curLevel;
@@ -528,11 +528,9 @@ public class SaveData
 	/// <param name="index">Index.</param>
 	public void GetTargetAward(int index)
 	{
-		int goldValue = 0;
-		int theType = 1;
 		//获取奖励数值和类型
-		goldValue = Global.targetAwards [index] % 100000;
-		theType = Global.targetAwards[index] / 1000000;
+		int goldValue = Global.targetAwards [index] % 100000;
+		int theType = Global.targetAwards[index] / 1000000;
 
 		if (theType == 1)
 			this.Money += goldValue;			
@@ -582,7 +580,7 @@ public class SaveData
 		{
 			// Progress is a percent of the task target, e.g. count 3 of idValue 4 gives 75; it can
 			// exceed 100, and only active tasks report it.
-			value = (float)t.count / (float)td.idValue;			
+			value = (float)t.count / td.idValue;			
 			return (int)(value*100);
 		}
 
@@ -623,11 +621,10 @@ public class SaveData
 	}
 	public string getXdlTimeStr()
 	{
-		string thetime = string.Empty;
 		int tmpMark = this.AddActTimeMark;
 
 		// Formats seconds left as minutes:seconds, e.g. 125 gives "02:05" and 600 gives "10:00".
-		thetime=(tmpMark/60).ToString("00");
+		string thetime=(tmpMark/60).ToString("00");
 		if((tmpMark%60)>=10)
 			thetime = thetime+ ":" + (tmpMark%60).ToString();
 		else
@@ -784,10 +781,7 @@ public class TaskInfo
 	/// <returns>The save data.</returns>
 	public string FormatSaveData()
 	{
-		string ret = string.Empty;
-		
-		ret = id.ToString() + "," + time.ToString() + "," + count.ToString() + "," + state.ToString();
-		return ret;
+		return id.ToString() + "," + time.ToString() + "," + count.ToString() + "," + state.ToString();
 	}
 	/// <summary>
 	/// 加载数据格式转化

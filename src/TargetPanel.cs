@@ -65,11 +65,9 @@ public class TargetPanel : MonoBehaviour
 	}
 	void UpdateAward(int index)
 	{
-		int count = 0;
-		int money = 1;
-		count = Global.targetAwards[index] % 100000;
+		int count = Global.targetAwards[index] % 100000;
 		awardLabel.text = count.ToString();
-		money = Global.targetAwards[index] / 1000000;
+		int money = Global.targetAwards[index] / 1000000;
 		if (money == 1)
 		{
 			moneyIcon.SetActive(true);
