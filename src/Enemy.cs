@@ -71,20 +71,20 @@ public class Enemy : ElementBase
         enemySort = enemyType / 100;
         // Collision damage scales with the hero's maximum life, so it takes a fixed fraction of
         // the hero's health.
-        float multile = GameDataManager.gameInfo.maxlife;
+        float heroMaxLife = GameDataManager.gameInfo.maxlife;
         switch (enemySort)
         {
             case 10:
-                triggerDamage = (int)(multile * Global.s_triggerDamage);
+                triggerDamage = (int)(heroMaxLife * Global.s_triggerDamage);
                 break;
             case 12:
-                triggerDamage = (int)(multile * Global.m_triggerDamage);
+                triggerDamage = (int)(heroMaxLife * Global.m_triggerDamage);
                 break;
             case 14:
-                triggerDamage = (int)(multile * Global.l_triggerDamage);
+                triggerDamage = (int)(heroMaxLife * Global.l_triggerDamage);
                 break;
             case 20:
-                triggerDamage = (int)(multile * Global.boss_triggerDamage);
+                triggerDamage = (int)(heroMaxLife * Global.boss_triggerDamage);
                 break;
             default:
                 break;

@@ -108,8 +108,8 @@ public static class GameDataManager {
 
     public static void InitHero()
     {
-        int curHerId = saveData.CurHero;
-        gameInfo.SetHeroInfo(curHerId, (int)saveData.GetHeroLevel(curHerId), (int)saveData.GetHeroGrade(curHerId));
+        int curHeroIndex = saveData.CurHero;
+        gameInfo.SetHeroInfo(curHeroIndex, (int)saveData.GetHeroLevel(curHeroIndex), (int)saveData.GetHeroGrade(curHeroIndex));
     }
     //===============SaveData=======================
     static void Save()

@@ -84,11 +84,9 @@ public class HeroInfoUI : MonoBehaviour
 			for(int i=0;i<info.needItems.Length;i++)
 			{
 				MaterialBox mb = materials[i];
-				string tmpid = info.needItems[i];
-				mb.typeId = System.Convert.ToUInt32(tmpid);
+				mb.typeId = System.Convert.ToUInt32(info.needItems[i]);
 				ItemTypeData data  = ItemTypeData.GetData(mb.typeId);
-			     tmpid = info.needCounts[i];
-				mb.numberLabel.text = tmpid+"/" + GameDataManager.getSaveData().GetItemCount(mb.typeId).ToString();
+				mb.numberLabel.text = info.needCounts[i]+"/" + GameDataManager.getSaveData().GetItemCount(mb.typeId).ToString();
 				mb.nameLabel.text = data.name;
 				mb.icon.spriteName = data.icon;
 				mb.gameObject.SetActive(true);
@@ -209,29 +207,29 @@ public class HeroInfoUI : MonoBehaviour
 		{
 			heroAttribPanel.GetComponent<HeroAttribPanel>().SetHeroInfo(heroType, level);
 		}
-        HeroLevelData heroleveldate=HeroLevelData.GetData(heroType, level);
-       HeroTypeData herotypedate=HeroTypeData.GetData(heroType);
+        HeroLevelData heroLevelData=HeroLevelData.GetData(heroType, level);
+       HeroTypeData heroTypeData=HeroTypeData.GetData(heroType);
 
-		if (heroleveldate != null)
+		if (heroLevelData != null)
 		{
-			if(heroleveldate.needMoney>0)
+			if(heroLevelData.needMoney>0)
 			{
 				uplevBtnIcon.spriteName = "icon_system_copper";
-				uplevBtnLabel.text = heroleveldate.needMoney.ToString();
+				uplevBtnLabel.text = heroLevelData.needMoney.ToString();
 			}
-			if(heroleveldate.needGold>0)
+			if(heroLevelData.needGold>0)
 			{
 				uplevBtnIcon.spriteName = "icon_system_gold";
-				uplevBtnLabel.text = heroleveldate.needGold.ToString();
+				uplevBtnLabel.text = heroLevelData.needGold.ToString();
 			}
-            if(herotypedate.needMoney>0)
+            if(heroTypeData.needMoney>0)
 			{
-				NumLabel.text = herotypedate.needMoney.ToString();
+				NumLabel.text = heroTypeData.needMoney.ToString();
 				Buytype.spriteName = "icon_system_copper";
 			}
-			if(herotypedate.needGold>0)
+			if(heroTypeData.needGold>0)
 			{
-				NumLabel.text = herotypedate.needGold.ToString();
+				NumLabel.text = heroTypeData.needGold.ToString();
 				Buytype.spriteName = "icon_system_gold";
 			}
 		}

@@ -47,15 +47,15 @@ public class HeroLevelData
 
         XMLNodeList childList = node.GetNodeList("roots>0>child");
         HeroLevelData data;
-        uint level;
+        uint key;
         foreach (XMLNode child in childList)
         {
             data = new HeroLevelData();
             data.InitData(child);
             // Composite key heroId*100+level: hero 3 level 7 gives 307. Levels of 100 or more
             // collide with the next hero's keys, and a collision throws on Add.
-            level = data.heroId * 100 + data.level;
-            _datas.Add(level, data);
+            key = data.heroId * 100 + data.level;
+            _datas.Add(key, data);
         }
 
         bInited = true;

@@ -30,11 +30,11 @@ public class ItemRuleData
     {
         int idx , len = odds.Length;
         Int32 rnd = UnityEngine.Random.Range(0, 10000);
-        Int32 oddsIdx= 0;
+        Int32 threshold= 0;
         for (idx = 0; idx < len; idx++)
         {
-            oddsIdx = Convert.ToInt32(odds[idx]);
-            if (rnd >= 0 && rnd < oddsIdx)
+            threshold = Convert.ToInt32(odds[idx]);
+            if (rnd >= 0 && rnd < threshold)
             {
                 ItemInfo info = new ItemInfo();
                 info.id = typeId;

@@ -17,9 +17,9 @@ public class MoveBase : MonoBehaviour {
     void Start() {
     }
     public void InitMovePathById(int pathId) {
-        MovePathData _movePath = MovePathsData.GetMovePath(pathId);
-        movePaths = _movePath.movePaths;
-        bloopindex = _movePath.bloopindex;
+        MovePathData pathData = MovePathsData.GetMovePath(pathId);
+        movePaths = pathData.movePaths;
+        bloopindex = pathData.bloopindex;
 
         pathIndex = 0;
         // Throws if the list is empty; callers must supply at least one segment.

@@ -23,21 +23,21 @@ public class MovePathsData{
         MovePath mp;
         foreach (XMLNode child in childList)
         {
-            MovePathData movePDat = new MovePathData();
+            MovePathData pathData = new MovePathData();
             // Duplicate pathid throws on Add below.
             int pathId = System.Convert.ToInt32(child.GetValue("@pathid"));
             // Stored as read; its meaning is left to MovePathData's users.
-            movePDat.bloopindex = System.Convert.ToInt32(child.GetValue("@bloop"));
+            pathData.bloopindex = System.Convert.ToInt32(child.GetValue("@bloop"));
 
             XMLNodeList pathList = child.GetNodeList("path");
             foreach (XMLNode pathnode in pathList)
             {
                 mp = new MovePath();
                 mp.Init(pathnode);
-                movePDat.movePaths.Add(mp);
+                pathData.movePaths.Add(mp);
             }
 
-            _datas.Add(pathId, movePDat);
+            _datas.Add(pathId, pathData);
         }
 
         

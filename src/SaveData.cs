@@ -359,9 +359,9 @@ public class SaveData
 	public bool SetHeroActived(int heroIndex)
 	{
         UInt32 heroId= (UInt32)(heroIndex + 1);
-        HeroTypeData GD = HeroTypeData.GetData(heroId);
+        HeroTypeData heroData = HeroTypeData.GetData(heroId);
         // Money is taken only when the gold is there too; short gold fails in UseGold, which flags it.
-        if ((this.Gold < GD.needGold || this.UseMoney(GD.needMoney))&&this.UseGold(GD.needGold))
+        if ((this.Gold < heroData.needGold || this.UseMoney(heroData.needMoney))&&this.UseGold(heroData.needGold))
         {
             roleStates[heroIndex] = 1;
             return true;
