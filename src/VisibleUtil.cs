@@ -108,8 +108,7 @@ public static class VisibleUtil
 				return -180;
 			}
 		}
-		// 57.29578 converts radians to degrees.
-		angle = 57.29578f * Mathf.Atan ((orPos.y - targetPos.y) / (orPos.x - targetPos.x));
+		angle = Mathf.Rad2Deg * Mathf.Atan ((orPos.y - targetPos.y) / (orPos.x - targetPos.x));
 		return angle;
 	}
 }
