@@ -45,8 +45,8 @@ public class Enemy : ElementBase
 		// Paired with the -1 in FixedUpdate's off-screen branch and in RealDead; a destroy path
 		// without the -1 would leave the count too high.
 		EnemyGenerator.UpdateEnemeyCount(1);
-		// Captures the default life before InitAttrib overwrites it, so the boss life ratio uses
-		// this value unless maxlife is reset later.
+		// Runs from Start, after the generator's InitAttrib, so maxlife is the life the enemy
+		// spawned with; the boss bar divides by it.
 		maxlife = life;
         lifeTimeMark = 0.0f;
         bInScene = false;

@@ -4,13 +4,11 @@ using UnityEngine;
 
 /// <summary>
 /// 简单的敌人生成器
+/// Spawns waves of enemies for the current boss stage, then the boss, and loops back to the
+/// first stage after the last boss.
 /// </summary>
 public class EnemyGenerator : MonoBehaviour 
 {
-    /// <summary>
-    /// Spawns waves of enemies for the current boss stage, then the boss, and loops back to the
-    /// first stage after the last boss.
-    /// </summary>
     public int useXml = 0;
 	public UnityEngine.Object bossLoginFx;      //boss 出场boss特效
 	public UnityEngine.Object bossDeadFx;      //boss 死亡爆炸特效

@@ -210,8 +210,8 @@ public static class GameDataManager {
 			//初始化实例，检查SaveData是否已存在，不存在则创建
 			if (saveData != null)
 			{
-				// With no file, the defaults are written at once; inited is still false here, so
-				// Save returns without writing.
+				// inited is still false here, so Save returns without writing; the first SaveData
+				// call writes the defaults.
 				Save();
 			}
 		}

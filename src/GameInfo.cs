@@ -165,7 +165,7 @@ public class GameInfo
         xpSkillState = false;
         //检查Buffer
         BufferCheck();
-        // The game is marked as not yet started; some other code sets it true once play begins.
+        // Hero sets it true when its start invincibility ends.
         isStart = false;
         // The boss task is reset each run, so it counts only within one game.
         GameDataManager.getSaveData().ResetTask(TaskType.SKILL_BOSS);

@@ -124,7 +124,7 @@ public class MoveBase : MonoBehaviour {
         switch (curMovePath.moveType) {
             case MovePath.MoveType.line:
                 // Seconds are turned into a frame count here; e.g. moveTime 2 with moveFrameRate
-                // 60 gives 120 calls.
+                // 70 gives 140 calls.
                 curMoveTime = curMovePath.moveTime * Global.moveFrameRate;
                 break;
             case MovePath.MoveType.Bloop:

@@ -26,7 +26,6 @@ public class MovePathsData{
             MovePathData pathData = new MovePathData();
             // Duplicate pathid throws on Add below.
             int pathId = System.Convert.ToInt32(child.GetValue("@pathid"));
-            // Stored as read; its meaning is left to MovePathData's users.
             pathData.bloopindex = System.Convert.ToInt32(child.GetValue("@bloop"));
 
             XMLNodeList pathList = child.GetNodeList("path");

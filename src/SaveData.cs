@@ -3,13 +3,11 @@ using System;
 using System.Collections.Generic;
 /// <summary>
 /// 游戏存盘数据
+/// SaveData holds progress as public fields for the save format; the arrays, tasks and items
+/// below are flattened into the *Str fields by FormatSaveData and rebuilt by FormatLoadData.
 /// </summary>
 public class SaveData 
 {
-    /// <summary>
-    /// SaveData holds progress as public fields for the save format; the arrays, tasks and items
-    /// below are flattened into the *Str fields by FormatSaveData and rebuilt by FormatLoadData.
-    /// </summary>
     public string key;
 	public string UserName;
 	public int CurHero;
