@@ -5,7 +5,7 @@ using Xunit;
 public class EngineTests : GameTest
 {
 	[Fact]
-	public void J1_TapOnLoginOpensLoadingForTheMenu()
+	public void TapOnLoginOpensLoadingForTheMenu()
 	{
 		Open(Global.game_login);
 		Host.Tap();
@@ -14,7 +14,7 @@ public class EngineTests : GameTest
 	}
 
 	[Fact]
-	public void J2_LoadingShowsATipFillsTheSliderAndOpensItsTarget()
+	public void LoadingShowsATipFillsTheSliderAndOpensItsTarget()
 	{
 		Loading.load_scene = Global.hero_scene;
 		Open(Global.loading);

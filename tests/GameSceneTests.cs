@@ -51,7 +51,7 @@ public class GameSceneTests : GameTest
 	static AudioSource Music { get { return GameObject.Find("SoundsManager").GetComponents<AudioSource>()[0]; } }
 
 	[Fact]
-	public void J24_GameStartsWithTheHeroItsLevelAndBlessings()
+	public void GameStartsWithTheHeroItsLevelAndBlessings()
 	{
 		Player(100, 1000);
 		Heroes("1,0,0,", "2,1,1,", "1,1,1,");
@@ -72,7 +72,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J25_DragMovesTheHeroOnScreenButNotWhilePaused()
+	public void DragMovesTheHeroOnScreenButNotWhilePaused()
 	{
 		Fight();
 		Play();
@@ -88,7 +88,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J26_StraightBulletsByLevelHitWhatIsAhead()
+	public void StraightBulletsByLevelHitWhatIsAhead()
 	{
 		Fight();
 		Play();
@@ -103,7 +103,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J26_HomingBulletsTurnToAnEnemyOffTheLine()
+	public void HomingBulletsTurnToAnEnemyOffTheLine()
 	{
 		Fight(1);
 		Play();
@@ -113,7 +113,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J26_LineBeamStretchesToTheEnemyAhead()
+	public void LineBeamStretchesToTheEnemyAhead()
 	{
 		Fight(2);
 		Play();
@@ -127,7 +127,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J27_WavesComeFromTheTablesAndFireBursts()
+	public void WavesComeFromTheTablesAndFireBursts()
 	{
 		Fight(waves: true);
 		Info.life = 100000;
@@ -142,7 +142,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J27_PathsGoInCirclesAndToAPoint()
+	public void PathsGoInCirclesAndToAPoint()
 	{
 		Fight();
 		Info.life = 1000000;
@@ -164,7 +164,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J27_TouchingAnEnemyHurtsTheHero()
+	public void TouchingAnEnemyHurtsTheHero()
 	{
 		Fight();
 		Play();
@@ -175,7 +175,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J28_BossEntersDiesChangesTheSceneAndStagesLoop()
+	public void BossEntersDiesChangesTheSceneAndStagesLoop()
 	{
 		Fight(waves: true);
 		Info.life = 1000000;
@@ -205,7 +205,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J28_LaterWavesAddLifeToEnemiesButNotToBosses()
+	public void LaterWavesAddLifeToEnemiesButNotToBosses()
 	{
 		Fight();
 		Info.curWaveCount = 2;
@@ -217,7 +217,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J29_KillsScoreAndDropByTheRules()
+	public void KillsScoreAndDropByTheRules()
 	{
 		Fight();
 		Play();
@@ -231,7 +231,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J29_PickUpsTakeEffect()
+	public void PickUpsTakeEffect()
 	{
 		Fight();
 		Play();
@@ -260,7 +260,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J30_HitsCostLifeAndBulletLevelThenDeathRemovesTheHero()
+	public void HitsCostLifeAndBulletLevelThenDeathRemovesTheHero()
 	{
 		Fight();
 		Play();
@@ -281,7 +281,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J30_DeadRushKillsEnemiesThenTheHeroDiesWhenItEnds()
+	public void DeadRushKillsEnemiesThenTheHeroDiesWhenItEnds()
 	{
 		Fight();
 		Play();
@@ -296,7 +296,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J31_SkillSpendsAChargeClearsBulletsAndHitsEveryEnemy()
+	public void SkillSpendsAChargeClearsBulletsAndHitsEveryEnemy()
 	{
 		Fight();
 		Play();
@@ -312,7 +312,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J32_PauseByButtonOrEscapeContinueAndBack()
+	public void PauseByButtonOrEscapeContinueAndBack()
 	{
 		Fight();
 		Play();
@@ -342,7 +342,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J33_ReviveForTwentyFiftyHundredGoldThenTheResult()
+	public void ReviveForTwentyFiftyHundredGoldThenTheResult()
 	{
 		Fight();
 		Play();
@@ -370,7 +370,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J33_BackFromReviveGoesToTheResult()
+	public void BackFromReviveGoesToTheResult()
 	{
 		Fight();
 		Play();
@@ -381,7 +381,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J34_HudShowsLifeBossGaugeScoreAndHead()
+	public void HudShowsLifeBossGaugeScoreAndHead()
 	{
 		Save.HighScore = 4567;
 		Fight();
@@ -401,7 +401,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J35_FightMusicAndSoundsById()
+	public void FightMusicAndSoundsById()
 	{
 		Fight();
 		Assert.StartsWith("fight_", Music.clip.name);
@@ -414,7 +414,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J36_BackgroundScrollsAndWrapsFasterInARush()
+	public void BackgroundScrollsAndWrapsFasterInARush()
 	{
 		Fight();
 		Transform tile = PlayerLoop.SceneObjects.First(g => g.GetComponent<ScrollLayer>() != null).transform.GetChild(0);
@@ -432,7 +432,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J36_EffectsGoAndSpritesFlashBlinkAndPulse()
+	public void EffectsGoAndSpritesFlashBlinkAndPulse()
 	{
 		Fight();
 		Spawn("HitFx", new Vector3(0, 0, 0));
@@ -452,7 +452,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J37_CrazyModeAtMaxLevelAndARushClearsTheScreen()
+	public void CrazyModeAtMaxLevelAndARushClearsTheScreen()
 	{
 		Fight();
 		Play();
@@ -474,7 +474,7 @@ public class GameSceneTests : GameTest
 	}
 
 	[Fact]
-	public void J38_TasksCountWhatThePlayerDoes()
+	public void TasksCountWhatThePlayerDoes()
 	{
 		foreach (TaskInfo t in Save.getTasks().Values) { t.state = 0; t.count = 0; }
 		Player(100, 1000);

@@ -8,7 +8,7 @@ public class InventoryTests : GameTest
 	static InvBaseItem Shield = new InvBaseItem { id16 = 2, name = "Shield", slot = InvBaseItem.Slot.Shield };
 
 	[Fact]
-	public void J44_EquipItemsEquipsTheListedItemsOfTheDatabase()
+	public void EquipItemsEquipsTheListedItemsOfTheDatabase()
 	{
 		PlayerLoop.Build(() =>
 		{
@@ -26,7 +26,7 @@ public class InventoryTests : GameTest
 	}
 
 	[Fact]
-	public void J44_EquipRandomItemEquipsOneOnClick()
+	public void EquipRandomItemEquipsOneOnClick()
 	{
 		InvEquipment inv = null;
 		PlayerLoop.Build(() =>
@@ -41,7 +41,7 @@ public class InventoryTests : GameTest
 	}
 
 	[Fact]
-	public void J45_AttachmentPointReplacesItsInstance()
+	public void AttachmentPointReplacesItsInstance()
 	{
 		InvAttachmentPoint point = null;
 		GameObject bow = null, axe = null;
@@ -64,7 +64,7 @@ public class InventoryTests : GameTest
 	}
 
 	[Fact]
-	public void J46_SlotsShowAndSwapTheirItems()
+	public void SlotsShowAndSwapTheirItems()
 	{
 		UIStorageSlot bagSlot = null;
 		InvEquipment inv = null;
@@ -99,7 +99,7 @@ public class InventoryTests : GameTest
 	}
 
 	[Fact]
-	public void J47_SpriteKindsReportTheirTypeAndUIInputSavedIsAnInput()
+	public void SpriteKindsReportTheirTypeAndUIInputSavedIsAnInput()
 	{
 		GameObject g = new GameObject("Widgets");
 		Assert.Equal(UISprite.Type.Filled, g.AddComponent<UIFilledSprite>().type);

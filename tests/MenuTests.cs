@@ -12,7 +12,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J3_StartMenuShowsTheCurrentHero()
+	public void StartMenuShowsTheCurrentHero()
 	{
 		Save.SetCurHero(0);
 		OpenMenu();
@@ -27,7 +27,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J4_TopBarShowsMoneyGoldAndStaminaThatRefills()
+	public void TopBarShowsMoneyGoldAndStaminaThatRefills()
 	{
 		Save.ChangeActTime(Global.DefaultMaxXdl - Save.ActTime);
 		OpenMenu(7, 321);
@@ -49,7 +49,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J5_DailyRewardPopsUpAndClosingGivesTheDaysReward()
+	public void DailyRewardPopsUpAndClosingGivesTheDaysReward()
 	{
 		Player(0, 100);
 		Save.getDayTimeMark = string.Empty;
@@ -70,7 +70,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J6_DailyTaskShowsPercentAndPaysAtHundred()
+	public void DailyTaskShowsPercentAndPaysAtHundred()
 	{
 		ResetTasks();
 		Save.UpdateTaskValue(TaskType.TKILL_MONSTER, 3);
@@ -90,7 +90,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J7_GoalsFollowFinishedTasksAndPayTheNextAward()
+	public void GoalsFollowFinishedTasksAndPayTheNextAward()
 	{
 		ResetTasks();
 		Save.getedTarget = 0;
@@ -109,7 +109,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J8_TaskAndGoalTabsSwitch()
+	public void TaskAndGoalTabsSwitch()
 	{
 		OpenMenu();
 		Assert.True(Shown("TaskPanel") && !Shown("TargetPanel"));
@@ -122,7 +122,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J9_PreFightPanelSellsBlessings()
+	public void PreFightPanelSellsBlessings()
 	{
 		for (uint id = 1; id <= 5; id++) while (Save.UseBuffer(id)) { }
 		var calls = ActivityCalls();
@@ -144,7 +144,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J10_FightSpendsStaminaAndLoadsTheGame()
+	public void FightSpendsStaminaAndLoadsTheGame()
 	{
 		OpenMenu();
 		Save.ChangeActTime(-Save.ActTime);
@@ -161,7 +161,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J11_StaminaCostsTwentyGoldAndShortGoldOpensTheShop()
+	public void StaminaCostsTwentyGoldAndShortGoldOpensTheShop()
 	{
 		OpenMenu(Global.buyxdl_gold, 0);
 		int stamina = Save.ActTime;
@@ -179,7 +179,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J12_MoneyIsBoughtWithGoldAndShortGoldPrompts()
+	public void MoneyIsBoughtWithGoldAndShortGoldPrompts()
 	{
 		OpenMenu(60, 0);
 		Click("addtq_btn");
@@ -196,7 +196,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J13_GoldShopAsksForPaymentAndTheCallbackCredits()
+	public void GoldShopAsksForPaymentAndTheCallbackCredits()
 	{
 		OpenMenu(0, 0);
 		var calls = ActivityCalls();
@@ -216,7 +216,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J14_PromptWordingAndItsBuyButtonFollowTheShortCurrency()
+	public void PromptWordingAndItsBuyButtonFollowTheShortCurrency()
 	{
 		OpenMenu();
 		GameDataManager.misgold = true;
@@ -235,7 +235,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J15_PackageListsEveryItemWithItsCount()
+	public void PackageListsEveryItemWithItsCount()
 	{
 		Save.AddItemCount(3, 4 - Save.GetItemCount(3));
 		OpenMenu();
@@ -253,7 +253,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J17_FirstPlayIsGuided()
+	public void FirstPlayIsGuided()
 	{
 		OpenMenu(0, 1000);
 		Save.firstone = false;
@@ -281,7 +281,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J18_HeroScreenCyclesHeroesOwnedOrNot()
+	public void HeroScreenCyclesHeroesOwnedOrNot()
 	{
 		Player(0, 0);
 		Heroes("1,0,0,", "1,1,1,", "1,1,1,");
@@ -299,7 +299,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J19_HeroesAreBoughtWithMoneyOrGold()
+	public void HeroesAreBoughtWithMoneyOrGold()
 	{
 		Player(0, 500);
 		Heroes("1,0,0,", "1,1,1,", "1,1,1,");
@@ -323,7 +323,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J20_AnOwnedHeroIsChosenToFight()
+	public void AnOwnedHeroIsChosenToFight()
 	{
 		Player(0, 0);
 		Heroes("1,1,0,", "1,1,1,", "1,1,1,");
@@ -337,7 +337,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J21_LevelUpWithMoneyOrGoldUpToTheGradesCap()
+	public void LevelUpWithMoneyOrGoldUpToTheGradesCap()
 	{
 		Player(100, 1000);
 		Heroes("1,0,0,", "1,1,1,", "1,1,1,");
@@ -356,7 +356,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J22_EvolveSpendsTheMaterialsTheBoxesShow()
+	public void EvolveSpendsTheMaterialsTheBoxesShow()
 	{
 		Player(0, 0);
 		Heroes("1,0,0,", "3,1,1,", "1,1,1,");
@@ -380,7 +380,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J23_BackFromTheHeroScreen()
+	public void BackFromTheHeroScreen()
 	{
 		Player(0, 0);
 		Open(Global.hero_scene);
@@ -399,7 +399,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J39_ResultCountsUpGradesAndSaves()
+	public void ResultCountsUpGradesAndSaves()
 	{
 		Player(0, 0);
 		Heroes("1,0,0,", "2,1,1,", "1,1,1,");
@@ -425,7 +425,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J40_ItemRewardByGradeGoesIntoThePackage()
+	public void ItemRewardByGradeGoesIntoThePackage()
 	{
 		Player(0, 0);
 		FinishedRun(600000, 0);
@@ -445,7 +445,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J39_ALowScoreGivesNoItem()
+	public void ALowScoreGivesNoItem()
 	{
 		Player(0, 0);
 		FinishedRun(100, 0);
@@ -457,7 +457,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J41_ResultGoesBackToTheMenuOrTheHeroScreen()
+	public void ResultGoesBackToTheMenuOrTheHeroScreen()
 	{
 		Player(0, 0);
 		FinishedRun(0, 0);

@@ -8,7 +8,7 @@ using Xunit;
 public class SaveAndSettingsTests : GameTest
 {
 	[Fact]
-	public void J16_SettingsTurnMusicAndSoundsOffAndOn()
+	public void SettingsTurnMusicAndSoundsOffAndOn()
 	{
 		Player(0, 0);
 		Open(Global.game_start);
@@ -57,7 +57,7 @@ public class SaveAndSettingsTests : GameTest
 	}
 
 	[Fact]
-	public void J42_ProgressSurvivesARestartOnTheSameDevice()
+	public void ProgressSurvivesARestartOnTheSameDevice()
 	{
 		string data = Path.Combine(DataPath, "restart");
 		string first = RunExample(data, "tap\nframes 60\nclick rewardOkBtn\nclick startBtn\nframes 1\nclick bufferBuyBtn1\nshow\nquit\n");
@@ -76,7 +76,7 @@ public class SaveAndSettingsTests : GameTest
 	}
 
 	[Fact]
-	public void J42_DailyTasksStartAgainOnANewDay()
+	public void DailyTasksStartAgainOnANewDay()
 	{
 		Save.getTasks()[TaskType.TKILL_MONSTER].count = 3;
 		Save.FormatSaveData();
@@ -92,7 +92,7 @@ public class SaveAndSettingsTests : GameTest
 	}
 
 	[Fact]
-	public void J43_SdkAdPayAsksTheActivityAndTheCallbackCreditsTenGoldAUnit()
+	public void SdkAdPayAsksTheActivityAndTheCallbackCreditsTenGoldAUnit()
 	{
 		Player(0, 0);
 		Open(Global.game_start);

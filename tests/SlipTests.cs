@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Faults the jobs hit, each mended in place; every test here fails on the old line.</summary>
+/// <summary>Faults found in play, each mended in place; every test here fails on the old line.</summary>
 public class SlipTests : GameTest
 {
 	[Fact]
