@@ -110,7 +110,7 @@ public class GameInfo
             if (bPowerUp)
             {
                 //血量加20%
-                life = life + (int)((float)data.life * 0.2f);
+                life = life + (int)(data.life * 0.2f);
             }
             maxlife = life;
         }
@@ -146,7 +146,7 @@ public class GameInfo
         if (data != null)
         {
             // addScore is a percentage, e.g. 15 gives a 1.15 score factor.
-            fScoreAdjust = 1.0f + (float)data.addScore * 0.01f;
+            fScoreAdjust = 1.0f + data.addScore * 0.01f;
         }
     }
     

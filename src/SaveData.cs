@@ -604,7 +604,7 @@ public class SaveData
 			{
 				// Whole seconds since year 1 in UTC, cast to int; AddActTimeMark becomes the
 				// seconds left in the current loop, e.g. 480 - 500 = -20 once the loop is overdue.
-				int nowTimeMark = (int)(DateTime.UtcNow.Ticks/10000000);
+				int nowTimeMark = (int)(DateTime.UtcNow.Ticks/TimeSpan.TicksPerSecond);
 				AddActTimeMark = Global.AddActTimeLoop - (nowTimeMark - fActTimeMark);					
 			}
 			else
@@ -640,7 +640,7 @@ public class SaveData
 	/// </summary>
 	void ResetTimeMark()
 	{
-		fActTimeMark = (int)(DateTime.UtcNow.Ticks/10000000);
+		fActTimeMark = (int)(DateTime.UtcNow.Ticks/TimeSpan.TicksPerSecond);
 		AddActTimeMark = Global.AddActTimeLoop;
 	}
 
