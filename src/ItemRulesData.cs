@@ -24,7 +24,7 @@ public class ItemRuleData
     /// <summary>
     /// Rolls 0..9999 and picks the first index whose threshold is above the roll, so thresholds
     /// are cumulative ascending: "2000,5000" gives 20% index 0 and 30% index 1. Null when no
-    /// threshold reaches the roll.
+    /// threshold is above the roll.
     /// </summary>
     public ItemInfo GetItem()
     {
